@@ -146,7 +146,7 @@ public class BomberScript : SoldierScript
 		}
 
 		// Update the y position of the floor below
-		floorY = gameObject.transform.position.z;
+		floorY = gameObject.transform.position.y;
 		// The ray starts at a height of 1 and reaches 50 units down, so it finds ground even when
 		// the unit is below y = 0.
 		ray = new Ray (gameObject.transform.position.SetY(1f), Vector3.down);
