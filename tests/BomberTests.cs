@@ -35,6 +35,7 @@ public class BomberTests : SceneTest
 		Assert.Empty (Soldiers.allSoldiers);
 		Assert.Null (GameObject.Find ("BomberScript"));
 		Assert.NotNull (GameObject.Find ("PickUps/Credits(Clone)"));
+		Assert.Null (GameObject.Find ("Effects/Misc/BloodBurst_PS(Clone)"));
 		Assert.InRange (Object.FindObjectsOfType<DestroyEffect> ().Length, 3, 7);
 		Assert.Contains ("[Audio] PlaySFX(). Misc/CivilianDeath", log.ToString ());
 	}
