@@ -60,8 +60,10 @@ public class FighterScript : SoldierScript
 			lookDirection = Quaternion.LookRotation ((targetPosition - gameObject.transform.position).normalized);
 		}
 
-		// Soldier rotation handling
-		gameObject.transform.rotation = Quaternion.Slerp (gameObject.transform.rotation, lookDirection, 0.9f);
+		// Soldier rotation handling; a dead body is left to tumble
+		if (state != States.Dead) {
+			gameObject.transform.rotation = Quaternion.Slerp (gameObject.transform.rotation, lookDirection, 0.9f);
+		}
 
 		// Soldier shooting
 		bool active = this.active && enemyTarget != null && distanceToEnemyTarget <= fireRange;

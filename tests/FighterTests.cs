@@ -76,7 +76,10 @@ public class FighterTests : SceneTest
 		Assert.Equal (new [] { fighter }, Soldiers.allSoldiers);
 
 		player.currentForwardSpeed = 0f;
+		player.transform.position = new Vector3 (20f, 0f, 0f);
+		Quaternion deadRotation = fighter.transform.rotation;
 		Level.Run (45);
+		Assert.Equal (deadRotation, fighter.transform.rotation);
 		Assert.Single (Soldiers.allSoldiers);
 		Level.Run (10);
 		Assert.Empty (Soldiers.allSoldiers);
