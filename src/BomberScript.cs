@@ -131,7 +131,7 @@ public class BomberScript : SoldierScript
 			case SubStates.Floating:
 				// Adds a small cosine bob to the height each frame so a floating body drifts up
 				// and down.
-				gameObject.transform.position += new Vector3 (0f, 1f, 0f) * (Mathf.Cos (timer) * 0.0003f);
+				gameObject.transform.position += Vector3.up * (Mathf.Cos (timer) * 0.0003f);
 				break;
 
 			case SubStates.Dead:
@@ -154,7 +154,7 @@ public class BomberScript : SoldierScript
 
 		if (hitResult) {
 			floorY = rayCastHit.point.y;
-			aboveWater = rayCastHit.collider.gameObject.layer == 4 ? true : false;
+			aboveWater = rayCastHit.collider.gameObject.layer == 4;
 		}
 
 		// Decrease the time the soldier will remain on the scene after dying
@@ -302,7 +302,7 @@ public class BomberScript : SoldierScript
 				int gibCount = Random.Range (3, 8);
 				for (int i = 0; i < gibCount; i++) {
 					GameObject gib = Loader.LoadGameObject ("Effects/Misc/Gib_Prefab");
-					gib.transform.position = gameObject.transform.position + new Vector3 (0f, 1f, 0f);
+					gib.transform.position = gameObject.transform.position + Vector3.up;
 					
 					Vector3 forceDirection = Random.onUnitSphere.AbsY ();
 					forceDirection += Vector3.up;
