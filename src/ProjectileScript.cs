@@ -30,7 +30,7 @@ public class ProjectileScript : MonoBehaviour
 
 	void Awake ()
 	{
-		gameObject.layer = (int)Projectiles.layer; // We need to make sure the projectile's layer allows hitting against objects and be hit by them
+		gameObject.layer = Projectiles.layer; // We need to make sure the projectile's layer allows hitting against objects and be hit by them
 
 		// If no layermask is set, we'll use the default ones as defined inside Projectiles
 		if (layerMask.value == 0) {

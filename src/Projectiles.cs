@@ -16,7 +16,7 @@ public static class Projectiles
 
 	public static void Initialize ()
 	{
-		layer = (LayerMask)LayerMask.NameToLayer ("Projectiles");
+		layer = LayerMask.NameToLayer ("Projectiles");
 		hitLayers = 247553;
 
 		allProjectiles = new List<ProjectileScript> ();
