@@ -7,7 +7,7 @@ using UnityEngine.Advertisements;
 /// </summary>
 public static class ODRAds
 {
-	private static float timeFromLastAd = 0f;
+	private static float timeOfLastAd = 0f;
 	private static float secondsSinceLastAd = 0f;
 	private static float timeBetweenAds = 90f; // in seconds
 
@@ -20,15 +20,15 @@ public static class ODRAds
 			return;
 		}
 
-		// With timeFromLastAd at 0, the first ad can only appear after 90 real seconds since
+		// With timeOfLastAd at 0, the first ad can only appear after 90 real seconds since
 		// startup.
-		secondsSinceLastAd = Time.realtimeSinceStartup - timeFromLastAd;
+		secondsSinceLastAd = Time.realtimeSinceStartup - timeOfLastAd;
 
 		// Checks if the ad services is supported in this platform and if it's ready to use
 		if (Advertisement.isSupported && Advertisement.IsReady () && secondsSinceLastAd >= timeBetweenAds) {
 			Debug.Log ("[ODRAds] ShowAd(). Showing ad.");
 
-			timeFromLastAd = Time.realtimeSinceStartup;
+			timeOfLastAd = Time.realtimeSinceStartup;
 			Advertisement.Show ();
 		} else if (!Advertisement.IsReady ()) {
 			Debug.Log ("[ODRAds] ShowAd(). Ad wasn't ready OR the current platform doesn't support advertisements.");
@@ -41,17 +41,16 @@ public static class ODRAds
 
 	public static void ForceAdOnNextShow ()
 	{
-		// Forces an ad to be shown by setting the timeFromLastAd to always be over the timeBetweenAds
-		timeFromLastAd = -timeBetweenAds;
+		// Forces an ad to be shown by setting the timeOfLastAd a whole timeBetweenAds back
+		timeOfLastAd = -timeBetweenAds;
 	}
 
 
 
 	public static void SkipAdOnNextShow ()
 	{
-		// Modifies the timeFromLastAd to be just made now. This means we won't show an ad on the next calls to ShowAd 
-		timeFromLastAd = 0f;
-		timeFromLastAd = Time.realtimeSinceStartup;
+		// Sets the timeOfLastAd to now. This means we won't show an ad on the next calls to ShowAd 
+		timeOfLastAd = Time.realtimeSinceStartup;
 	}
 
 
