@@ -25,7 +25,7 @@ public class FighterScript : SoldierScript
 
 	private Vector3 targetPosition;
 	private Vector3 moveDirection;
-	private Quaternion lookDirection;
+	private Quaternion lookRotation;
 	#endregion Instance
 
 
@@ -52,17 +52,17 @@ public class FighterScript : SoldierScript
 	protected override void UpdateSpecific ()
 	{
 		// Grab the closest target (player)
-		lookDirection = Quaternion.LookRotation (-Vector3.forward);
+		lookRotation = Quaternion.LookRotation (-Vector3.forward);
 		enemyTarget = Soldiers.GetClosestTarget (gameObject.transform.position, false);
 		if (enemyTarget != null) {
 			targetPosition = enemyTarget.transform.position.SetY (gameObject.transform.position.y);
 			distanceToEnemyTarget = Vector3.Distance (targetPosition, gameObject.transform.position);
-			lookDirection = Quaternion.LookRotation ((targetPosition - gameObject.transform.position).normalized);
+			lookRotation = Quaternion.LookRotation ((targetPosition - gameObject.transform.position).normalized);
 		}
 
 		// Soldier rotation handling; a dead body is left to tumble
 		if (state != States.Dead) {
-			gameObject.transform.rotation = Quaternion.Slerp (gameObject.transform.rotation, lookDirection, 0.9f);
+			gameObject.transform.rotation = Quaternion.Slerp (gameObject.transform.rotation, lookRotation, 0.9f);
 		}
 
 		// Soldier shooting
